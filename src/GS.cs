@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using IxlaVel.Gaming.Engine;
 using IxlaVel.Gaming.Engine.P31;
+using IxlaVel.Gaming.Engine.Security;
 
 /// <summary>
 /// Global game state and save/load entry point; most members are static, so every scene reads and

@@ -32,6 +32,7 @@ public static class Host
 		HostLoop.Reset();
 		HostLoop.RegisterScene("Splash", Scenes.Splash);
 		HostLoop.RegisterScene("MainMenu", Scenes.MainMenu);
+		HostLoop.RegisterScene("GamePlay", Scenes.GamePlay);
 		Scenes.StartUp();
 	}
 

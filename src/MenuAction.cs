@@ -128,7 +128,7 @@ public class MenuAction : MonoBehaviour {
 			if(screenPoint.x>=0 && screenPoint.x<=2.6f)
 			{
 				_SoundBtn.transform.localPosition=new Vector3(screenPoint.x,_SoundBtn.transform.localPosition.y,_SoundBtn.transform.localPosition.z);
-				sliderVolume.renderer.material.SetFloat("_Progress",screenPoint.x/2.4f);
+				sliderVolume.renderer.material.SetFloat("_Progress",screenPoint.x/2.6f);
 			}
 		}
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using IxlaVel.Gaming.Engine;
 using UnityEngine;
@@ -50,6 +51,18 @@ public abstract class GameTest : IDisposable
 	{
 		foreach (string command in commands)
 			Host.Run(command);
+	}
+
+	/// <summary>A touch command at a point of the world, through the camera.</summary>
+	protected static string Touch(float x, float y, float seconds)
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0f));
+		return string.Format(CultureInfo.InvariantCulture, "touch {0} {1} {2}", p.x, Screen.height - p.y, seconds);
+	}
+
+	protected static float Y(string name)
+	{
+		return GameObject.Find(name).transform.position.y;
 	}
 
 	protected string ProfileFile

@@ -25,6 +25,12 @@ public abstract class GameTest : IDisposable
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		GS.IsEncrypt = false;
 		GS.IsInReview = false;
+		FacebookAndroid.failStep = null;
+		FacebookAndroid.sessionPermissions.Clear();
+		TwitterAndroid.failStep = null;
+		TwitterAndroid.loggedIn = false;
+		GoogleIAB.owned.Clear();
+		GoogleIAB.paid.Clear();
 	}
 
 	public void Dispose()
@@ -45,6 +51,39 @@ public abstract class GameTest : IDisposable
 		}
 		Host.Boot();
 		Run("wait 0.1");
+	}
+
+	protected static readonly string[] Bars = { "Piano", "Guitar", "Beats", "Vocal" };
+
+	/// <summary>Opens the game on a profile past the help round, with the caller's changes.</summary>
+	protected void OpenGame(Action<PlayerPreferance> profile = null)
+	{
+		Boot(p =>
+		{
+			p.GameStartCount = 2;
+			p.IsSwipeHelp = false;
+			profile?.Invoke(p);
+		});
+		Run("tap Play", "wait 0.1");
+	}
+
+	protected static void RaiseBars()
+	{
+		foreach (string bar in Bars)
+			Run("hold " + bar + " 0.5");
+	}
+
+	protected static void StartRound()
+	{
+		RaiseBars();
+		Run("touch 320 300 0.1", "touch 320 300 0.1");
+	}
+
+	/// <summary>A round left to end by itself, then the whole game-over animation.</summary>
+	protected static void PlayRound()
+	{
+		StartRound();
+		Run("wait 15");
 	}
 
 	protected static void Run(params string[] commands)

@@ -6,39 +6,6 @@ using Xunit;
 
 public class RoundTests : GameTest
 {
-	static readonly string[] Bars = { "Piano", "Guitar", "Beats", "Vocal" };
-
-	/// <summary>Opens the game on a profile past the help round, with the caller's changes.</summary>
-	void OpenGame(Action<PlayerPreferance> profile = null)
-	{
-		Boot(p =>
-		{
-			p.GameStartCount = 2;
-			p.IsSwipeHelp = false;
-			profile?.Invoke(p);
-		});
-		Run("tap Play", "wait 0.1");
-	}
-
-	static void RaiseBars()
-	{
-		foreach (string bar in Bars)
-			Run("hold " + bar + " 0.5");
-	}
-
-	static void StartRound()
-	{
-		RaiseBars();
-		Run("touch 320 300 0.1", "touch 320 300 0.1");
-	}
-
-	/// <summary>A round left to end by itself, then the whole game-over animation.</summary>
-	static void PlayRound()
-	{
-		StartRound();
-		Run("wait 15");
-	}
-
 	static void Replay(string button)
 	{
 		Run("tap " + button, "wait 0.1");

@@ -1,0 +1,51 @@
+using IxlaVel.Gaming.Engine;
+using UnityEngine;
+using Xunit;
+
+public class StoreTests : GameTest
+{
+	void OpenOptions()
+	{
+		Boot(p => p.GameStartCount = 2);
+		Run("tap Options", "wait 1.6");
+	}
+
+	[Fact]
+	public void RemoveAdsFailsUnpaidAndTurnsTheAdsOffOncePaid()
+	{
+		OpenOptions();
+		Run("tap RemoveAds", "wait 0.1");
+		Assert.Contains("Alert: MyTunes: Purchase not paid", Output.ToString());
+		Assert.Equal("Store", GameEngine.CurrentLayer);
+		Assert.True(SavedProfile().IsShowAds);
+
+		GoogleIAB.paid.Add("mytunes.removeads");
+		Run("tap RemoveAds", "wait 0.1");
+		Assert.Contains("Purchase of Remove Ads is Successful", Output.ToString());
+		Assert.False(SavedProfile().IsShowAds);
+		Assert.Equal("Store", GameEngine.CurrentLayer);
+		Assert.False(GameObject.Find("00_ScriptObject_S0/ProgressIndicator").activeSelf);
+	}
+
+	[Fact]
+	public void RestoreGrantsWhatIsOwnedOrSaysThereIsNothing()
+	{
+		OpenOptions();
+		Run("tap Restore");
+		Assert.Contains("There are nothing to Restore.", Output.ToString());
+		GoogleIAB.owned.Add("mytunes.removeads");
+		Run("tap Restore");
+		Assert.Contains("Restore Sucessfully.", Output.ToString());
+		Assert.False(SavedProfile().IsShowAds);
+	}
+
+	[Fact]
+	public void TheStoreSaysWhenThereIsNoNetwork()
+	{
+		OpenOptions();
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Run("tap Restore", "tap RemoveAds", "wait 0.1");
+		Assert.Equal(3, Output.ToString().Split("Internet Connection Not Available").Length);
+		Assert.DoesNotContain("Google billing: query", Output.ToString());
+	}
+}

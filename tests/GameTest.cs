@@ -99,6 +99,11 @@ public abstract class GameTest : IDisposable
 		return string.Format(CultureInfo.InvariantCulture, "touch {0} {1} {2}", p.x, Screen.height - p.y, seconds);
 	}
 
+	protected static bool Active(string name)
+	{
+		return GameObject.Find(name).activeSelf;
+	}
+
 	protected static float Y(string name)
 	{
 		return GameObject.Find(name).transform.position.y;

@@ -16,11 +16,6 @@ public class RoundTests : GameTest
 		return GameObject.Find(name).GetComponent<exSpriteBorder>();
 	}
 
-	static bool Active(string name)
-	{
-		return GameObject.Find(name).activeSelf;
-	}
-
 	static string Text(string name)
 	{
 		return GameObject.Find(name).GetComponent<TextMesh>().text;

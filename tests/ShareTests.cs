@@ -12,7 +12,7 @@ public class ShareTests : GameTest
 	void AssertDone(string alert, string layer)
 	{
 		Assert.Equal(alert != null, Output.ToString().Contains("Alert: MyTunes: " + alert));
-		Assert.False(GameObject.Find("00_ScriptObject_S0/ProgressIndicator").activeSelf);
+		Assert.False(Active("00_ScriptObject_S0/ProgressIndicator"));
 		Assert.Equal(layer, GameEngine.CurrentLayer);
 		Output.GetStringBuilder().Clear();
 	}

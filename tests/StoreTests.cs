@@ -24,7 +24,7 @@ public class StoreTests : GameTest
 		Assert.Contains("Purchase of Remove Ads is Successful", Output.ToString());
 		Assert.False(SavedProfile().IsShowAds);
 		Assert.Equal("Store", GameEngine.CurrentLayer);
-		Assert.False(GameObject.Find("00_ScriptObject_S0/ProgressIndicator").activeSelf);
+		Assert.False(Active("00_ScriptObject_S0/ProgressIndicator"));
 	}
 
 	[Fact]

@@ -67,9 +67,10 @@ namespace IxlaVel.Gaming.Engine
 		/// </summary>
 		public static bool LoadPlayerData(string player, ref string data)
 		{
-			if (!File.Exists(PlayerFile(player)))
+			string file = PlayerFile(player);
+			if (!File.Exists(file))
 				return false;
-			data = File.ReadAllText(PlayerFile(player));
+			data = File.ReadAllText(file);
 			return true;
 		}
 

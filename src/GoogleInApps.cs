@@ -103,6 +103,8 @@ public class GoogleInApps : MonoBehaviour
             EtceteraAndroid.hideProgressDialog();
             productID = null;
             EtceteraAndroid.showAlert("Purchase", "Internet Connection Not Available", "OK");
+            GameEngine.CurrentLayer = "Store";
+            GS.ProgressIndicator(false);
             return;
         }
         // The product id is kept for the inventory callback, which decides whether to grant the

@@ -44,8 +44,12 @@ public class StoreTests : GameTest
 	{
 		OpenOptions();
 		Application.internetReachability = NetworkReachability.NotReachable;
-		Run("tap Restore", "tap RemoveAds", "wait 0.1");
+		Run("tap RemoveAds", "wait 0.1");
+		Assert.Equal("Store", GameEngine.CurrentLayer);
+		Assert.False(Active("00_ScriptObject_S0/ProgressIndicator"));
+		Run("tap Restore", "tap Back", "wait 1.6");
 		Assert.Equal(3, Output.ToString().Split("Internet Connection Not Available").Length);
 		Assert.DoesNotContain("Google billing: query", Output.ToString());
+		Assert.Equal(20f, Y("OptionsScreen"), 2);
 	}
 }

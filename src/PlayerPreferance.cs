@@ -66,6 +66,6 @@ public class PlayerPreferance
 	
 	public void ResetLeaderbords()
 	{
-		
+		HighScore = 0;
 	}
 }

@@ -48,9 +48,13 @@ public class ProfileTests : GameTest
 		});
 		GS.PlayerProgress.LevelCount = 4;
 		GS.Instance.ResetScore();
-		Assert.Equal(4, SavedProfile().LevelCount);
-		GS.Instance.ResetSettings();
 		PlayerPreferance saved = SavedProfile();
+		Assert.Equal(0, saved.HighScore);
+		Assert.Equal(4, saved.LevelCount);
+		Assert.Equal(3, saved.Coins);
+		Assert.Equal(0.2f, saved.SFXVolume);
+		GS.Instance.ResetSettings();
+		saved = SavedProfile();
 		Assert.Equal(1f, saved.SFXVolume);
 		Assert.True(saved.IsSwipeHelp);
 		Assert.Equal(3, saved.Coins);

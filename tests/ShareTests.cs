@@ -11,7 +11,7 @@ public class ShareTests : GameTest
 
 	void AssertDone(string alert, string layer)
 	{
-		Assert.Equal(alert != null, Output.ToString().Contains("Alert: MyTunes: " + alert));
+		Assert.Equal(alert != null, Output.ToString().Contains("Alert: " + GS.APPLICATION_NAME + ": " + alert));
 		Assert.False(Active("00_ScriptObject_S0/ProgressIndicator"));
 		Assert.Equal(layer, GameEngine.CurrentLayer);
 		Output.GetStringBuilder().Clear();
@@ -24,7 +24,7 @@ public class ShareTests : GameTest
 		Share("FB");
 		Assert.Contains("Facebook: login with read permissions email", Output.ToString());
 		Assert.Contains("Facebook: ask for publish permissions publish_actions", Output.ToString());
-		Assert.Contains("link=http://share.example/mytunes", Output.ToString());
+		Assert.Contains("Facebook: share dialog link=http://share.example/" + GS.APPLICATION_NAME.ToLowerInvariant() + ",", Output.ToString());
 		AssertDone("Successfully posted", "Base");
 		Share("FB");
 		Assert.DoesNotContain("Facebook: login", Output.ToString());

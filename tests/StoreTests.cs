@@ -15,11 +15,11 @@ public class StoreTests : GameTest
 	{
 		OpenOptions();
 		Run("tap RemoveAds", "wait 0.1");
-		Assert.Contains("Alert: MyTunes: Purchase not paid", Output.ToString());
+		Assert.Contains("Alert: " + GS.APPLICATION_NAME + ": Purchase not paid", Output.ToString());
 		Assert.Equal("Store", GameEngine.CurrentLayer);
 		Assert.True(SavedProfile().IsShowAds);
 
-		GoogleIAB.paid.Add("mytunes.removeads");
+		GoogleIAB.paid.Add(GS.InAppsID[0]);
 		Run("tap RemoveAds", "wait 0.1");
 		Assert.Contains("Purchase of Remove Ads is Successful", Output.ToString());
 		Assert.False(SavedProfile().IsShowAds);
@@ -33,7 +33,7 @@ public class StoreTests : GameTest
 		OpenOptions();
 		Run("tap Restore");
 		Assert.Contains("There are nothing to Restore.", Output.ToString());
-		GoogleIAB.owned.Add("mytunes.removeads");
+		GoogleIAB.owned.Add(GS.InAppsID[0]);
 		Run("tap Restore");
 		Assert.Contains("Restore Sucessfully.", Output.ToString());
 		Assert.False(SavedProfile().IsShowAds);

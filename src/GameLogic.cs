@@ -373,15 +373,15 @@ public class GameLogic : MonoBehaviour
 					flipVector.y = Screen.height - flipVector.y;
 
 
-					// A touch outside bar j marks it released. With several touches, the last
-					// touch checked decides the flag for each bar.
+					// The first touch marks each bar outside it released; any touch on a bar
+					// marks it held, so a bar is released only when no finger is on it.
 					for(int j=0;j<4;j++)
 					{
 						if (BlackBtns[j].rectButton.Contains(flipVector))
 						{
 								OnButtonPress(j);
 								isRealsed[j]=false;
-						}else
+						}else if(i==0)
 						{
 							isRealsed[j]=true;
 						} 

@@ -87,6 +87,18 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
+	public void TwoFingersHoldTwoBarsUpAlike()
+	{
+		OpenGame();
+		StartRound();
+		float piano = Bar("Piano").height, guitar = Bar("Guitar").height;
+		UnityEngine.Touch Finger(string bar) => new UnityEngine.Touch { position = Camera.main.WorldToScreenPoint(GameObject.Find(bar).renderer.bounds.center) };
+		HostLoop.SetTouches(Finger("Piano"), Finger("Guitar"));
+		Run("wait 0.3");
+		Assert.Equal(Bar("Guitar").height - guitar, Bar("Piano").height - piano, 1);
+	}
+
+	[Fact]
 	public void ReplayKeepsOrDrawsATrackAndRefillsThePoolAfterAllNine()
 	{
 		OpenGame(p =>

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using IxlaVel.Gaming.Engine;
 using IxlaVel.Gaming.Engine.P31;
 using IxlaVel.Gaming.Engine.Security;
@@ -233,6 +234,7 @@ public class GS : MonoBehaviour {
 		catch
 		{
 			retValue = false;
+			NotificationCentre.Instance.PostNotification(null, "LoadDefaultData");
 		}
 		
 		return retValue;
@@ -287,7 +289,7 @@ public class GS : MonoBehaviour {
 		List<List<string>> rawData = IxlaVel.Gaming.Engine.IO.File.GetDataFromResources("Config/GuessPressions", '\t');
 		foreach (List<string> row in rawData)
 		{
-			MainImageInfo.Add(new ImageData(row[0], float.Parse(row[1]), float.Parse(row[2]), float.Parse(row[3]), float.Parse(row[4]), row[5]));
+			MainImageInfo.Add(new ImageData(row[0], float.Parse(row[1], CultureInfo.InvariantCulture), float.Parse(row[2], CultureInfo.InvariantCulture), float.Parse(row[3], CultureInfo.InvariantCulture), float.Parse(row[4], CultureInfo.InvariantCulture), row[5]));
 		}
 		ResetImageData();
 	}

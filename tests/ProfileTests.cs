@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Security.Cryptography;
 using IxlaVel.Gaming.Engine;
@@ -67,7 +68,10 @@ public class ProfileTests : GameTest
 	[Fact]
 	public void TheImageListComesFromItsResourceAndRevealedImagesLeaveOnlyTheWorkingCopy()
 	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("de-DE");
 		GS.ReadImageFromFolder();
+		CultureInfo.CurrentCulture = culture;
 		Assert.Equal(4, GS.MainImageInfo.Count);
 		Assert.Equal("Guitar", GS.MainImageInfo[1].FileName);
 		Assert.Equal(0.5f, GS.MainImageInfo[1].Xoffset);

@@ -20,7 +20,7 @@ public class GameLogic : MonoBehaviour
 	public GameObject HelpHandTxt;
 	Button[] colorBtns;
 	Button[] BlackBtns;
-	bool[] isRealsed;
+	bool[] isReleased;
 	bool[] isPlaying;
 	bool isGameOver = false;
 	float DownSpeed = 100f;
@@ -99,7 +99,7 @@ public class GameLogic : MonoBehaviour
 		ActiveBtns.SetActive(false);
 		DownSpeed = 100f;
 		UpSpeed = 500f;
-		isRealsed = new bool[4];
+		isReleased = new bool[4];
 		isPlaying=new bool[4];
 		// Runs on every replay, so observers are added again each round.
 		NotificationCentre.Instance.AddObserver(this, "OnButtonPress");
@@ -174,9 +174,7 @@ public class GameLogic : MonoBehaviour
 		for(int i=0;i<colorBars.Length;i++)
 		{
 			Particals[i].SetActive(false);
-			isRealsed[i]=true;
-			colorBtns[i] = new  Button();
-			BlackBtns[i] = new  Button();
+			isReleased[i]=true;
 			colorBars[i].transform.localScale = new Vector3 (2.15f,5f,1f);
 			colorBars[i].transform.localPosition = new Vector3 (colorBars[i].transform.localPosition.x,0f,colorBars[i].transform.localPosition.z);
 			colorBtns[i]=colorBars[i].GetComponent<Button>();
@@ -380,19 +378,19 @@ public class GameLogic : MonoBehaviour
 						if (BlackBtns[j].rectButton.Contains(flipVector))
 						{
 								OnButtonPress(j);
-								isRealsed[j]=false;
+								isReleased[j]=false;
 						}else if(i==0)
 						{
-							isRealsed[j]=true;
+							isReleased[j]=true;
 						} 
 					}
 				}
 			}
-			else if(!isRealsed[0]||!isRealsed[1]||!isRealsed[2]||!isRealsed[3])
+			else if(!isReleased[0]||!isReleased[1]||!isReleased[2]||!isReleased[3])
 			{
 				for(int i=0;i<4;i++)
 				{
-					isRealsed[i]=true;	
+					isReleased[i]=true;	
 				}
 			}
 		}
@@ -551,36 +549,36 @@ public class GameLogic : MonoBehaviour
 				SetAudioController(3,false);
 			}
 			
-			if(isRealsed[0])
+			if(isReleased[0])
 			{
 				if(BlackBars[0].height > 355f)
 					BlackBars[0].height -= Time.deltaTime * DownSpeed*ColorBarSpeed;
 				else 
-					isRealsed[0]=false;
+					isReleased[0]=false;
 			}
 			
-			if(isRealsed[1])
+			if(isReleased[1])
 			{
 				if(BlackBars[1].height > 355f)
 					BlackBars[1].height -= Time.deltaTime * DownSpeed*ColorBarSpeed;
 				else 
-					isRealsed[1]=false;
+					isReleased[1]=false;
 			}
 			
-			if(isRealsed[2])
+			if(isReleased[2])
 			{
 				if(BlackBars[2].height > 355f)
 					BlackBars[2].height -= Time.deltaTime * DownSpeed*ColorBarSpeed;
 				else 
-					isRealsed[2]=false;
+					isReleased[2]=false;
 			}
 			
-			if(isRealsed[3])
+			if(isReleased[3])
 			{
 				if(BlackBars[3].height > 355f)
 					BlackBars[3].height -= Time.deltaTime * DownSpeed*ColorBarSpeed;
 				else 
-					isRealsed[3]=false;
+					isReleased[3]=false;
 			}	
 			// The score-multiplier texture is swapped only when the count changes. Textures 0, 1
 			// and 2 stand for 2, 3 and 4 instruments, and texture 3 for fewer.
@@ -609,7 +607,7 @@ public class GameLogic : MonoBehaviour
 			
 			// The score goes up each frame by the number of instruments playing, so it depends on
 			// the frame rate.
-			score+= 1*instrumentCounter;
+			score+= instrumentCounter;
 			
 			
 			

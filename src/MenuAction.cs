@@ -21,7 +21,7 @@ public class MenuAction : MonoBehaviour {
 	public Camera guiCam;
 
 	private string[] permissions;
-	private bool Asuccess,Bsuccess;
+	private bool isPosted,isCompleted;
 	private string msg;
 	#endregion
 
@@ -55,15 +55,15 @@ public class MenuAction : MonoBehaviour {
 	/// </summary>
 	void OnEnable()
 	{
-		TwitterManager.requestDidFinishEvent += twittRrrequestDidFinishEvent;
+		TwitterManager.requestDidFinishEvent += twitterRequestDidFinishEvent;
 		TwitterManager.requestDidFailEvent += twitterRequestDidFailEvent;
 		TwitterManager.loginFailedEvent += twitterLoginFailedEvent;
-		TwitterManager.loginSucceededEvent += twitterLoginSucceesEvent;
+		TwitterManager.loginSucceededEvent += twitterLoginSucceededEvent;
 		
 		FacebookManager.loginFailedEvent += fbLoginFailedEvent;
         FacebookManager.sessionOpenedEvent += fbSessionOpenedEvent;
-		FacebookManager.reauthorizationSucceededEvent += fbPublishPermisionsSuccessEvent;
-		FacebookManager.reauthorizationFailedEvent += fbPublishPermisionsFaildEvent;
+		FacebookManager.reauthorizationSucceededEvent += fbPublishPermissionsSuccessEvent;
+		FacebookManager.reauthorizationFailedEvent += fbPublishPermissionsFailedEvent;
 
 		FacebookManager.shareDialogSucceededEvent += ShareDialogSucceededEvent;
 		FacebookManager.shareDialogFailedEvent += ShareDialogFailedEvent;
@@ -71,16 +71,16 @@ public class MenuAction : MonoBehaviour {
 	
 	void OnDisable()
 	{
-		TwitterManager.requestDidFinishEvent -= twittRrrequestDidFinishEvent;
+		TwitterManager.requestDidFinishEvent -= twitterRequestDidFinishEvent;
 		TwitterManager.requestDidFailEvent -= twitterRequestDidFailEvent;
 		TwitterManager.loginFailedEvent -= twitterLoginFailedEvent;
-		TwitterManager.loginSucceededEvent -= twitterLoginSucceesEvent;
+		TwitterManager.loginSucceededEvent -= twitterLoginSucceededEvent;
 		
 		//facebook events
 		FacebookManager.loginFailedEvent -= fbLoginFailedEvent;
         FacebookManager.sessionOpenedEvent -= fbSessionOpenedEvent;
-        FacebookManager.reauthorizationSucceededEvent -= fbPublishPermisionsSuccessEvent;
-		FacebookManager.reauthorizationFailedEvent -= fbPublishPermisionsFaildEvent;
+        FacebookManager.reauthorizationSucceededEvent -= fbPublishPermissionsSuccessEvent;
+		FacebookManager.reauthorizationFailedEvent -= fbPublishPermissionsFailedEvent;
 		
 		FacebookManager.shareDialogSucceededEvent -= ShareDialogSucceededEvent;
 		FacebookManager.shareDialogFailedEvent -= ShareDialogFailedEvent;
@@ -96,10 +96,10 @@ public class MenuAction : MonoBehaviour {
 		switch(args.Data)
 		{
 		case "FB":
-				ShereInFaceBook();
+				ShareInFaceBook();
 			break;
 		case "Twitter":
-			ShereInTwitter();
+			ShareInTwitter();
 			break;
 		case "Close":
 			iTween.MoveTo(ShareFeedBack,iTween.Hash("y",20,"time",1.5f));
@@ -232,7 +232,7 @@ public class MenuAction : MonoBehaviour {
 	/// The Wait layer blocks menu input until one of the Facebook callbacks below resets the layer.
 	/// A callback that never fires leaves input blocked.
 	/// </summary>
-	private void ShereInFaceBook()
+	private void ShareInFaceBook()
 	{
 		iTween.MoveTo(ShareFeedBack,iTween.Hash("y",20,"time",1.5f));
 		GS.ProgressIndicator(true);
@@ -248,7 +248,7 @@ public class MenuAction : MonoBehaviour {
 			}
 			else
 			{
-				GetPubishPurmission();
+				GetPublishPermission();
 			}
 			
 		}
@@ -284,14 +284,14 @@ public class MenuAction : MonoBehaviour {
 	
 	/// <summary>
 	/// This runs after LoginFacebook succeeds and continues the share in the same order as
-	/// ShereInFaceBook.
+	/// ShareInFaceBook.
 	/// </summary>
 	void fbSessionOpenedEvent()
 	{
 		Debug.Log("fbSessionOpenedEvent>>>>");
 		if(!FacebookAndroid.getSessionPermissions().Contains("publish_actions"))
 		{
-			GetPubishPurmission();
+			GetPublishPermission();
 		}
 		else
 		{
@@ -299,7 +299,7 @@ public class MenuAction : MonoBehaviour {
 		}
 	}
 	
-	private void GetPubishPurmission()
+	private void GetPublishPermission()
 	{
 		Debug.Log("Getting Facebook Pulish permission");
 		permissions = new string[] { "publish_actions" };
@@ -307,7 +307,7 @@ public class MenuAction : MonoBehaviour {
 	}
 	
 	
-	private void fbPublishPermisionsSuccessEvent()
+	private void fbPublishPermissionsSuccessEvent()
 	{
 		Debug.Log("FB Publish Permission success");
 		
@@ -315,7 +315,7 @@ public class MenuAction : MonoBehaviour {
 	}
 	
 	
-	private void fbPublishPermisionsFaildEvent( P31Error error )
+	private void fbPublishPermissionsFailedEvent( P31Error error )
 	{
 		Debug.Log("FB Publish Permission Fail ERROR: "+error);
 		EtceteraAndroid.showAlert("MyTunes","Failed to post","OK");
@@ -366,28 +366,28 @@ public class MenuAction : MonoBehaviour {
 	/// The dialog also reports success when the user closes it without posting. Only a "post"
 	/// gesture together with DID_COMPLETE true counts as posted.
 	/// </summary>
-	private void ShareDialogSucceededEvent(Dictionary<string,object> error)
+	private void ShareDialogSucceededEvent(Dictionary<string,object> result)
 	{
 		msg=string.Empty;
-		Asuccess=false;
-		Bsuccess=false;
-		foreach( var kv in error )
+		isPosted=false;
+		isCompleted=false;
+		foreach( var kv in result )
 		{
 			if(kv.Key=="com.facebook.platform.extra.COMPLETION_GESTURE" && kv.Value.ToString().Trim().ToLower()=="post")
-				Asuccess=true;
+				isPosted=true;
 			
 			if(kv.Key=="com.facebook.platform.extra.DID_COMPLETE" && kv.Value.ToString().Trim().ToLower().Contains("true"))
-				Bsuccess=true;
+				isCompleted=true;
 		}
-		Debug.Log("Asuccess"+Asuccess+":"+Bsuccess);
-		if(Asuccess&&Bsuccess)
+		Debug.Log("Asuccess"+isPosted+":"+isCompleted);
+		if(isPosted&&isCompleted)
 			msg="Successfully posted";
 		else
 			msg="Failed to post";
 
 		EtceteraAndroid.showAlert("MyTunes", msg, "OK");
 
-		Prime31.Utils.logObject( error );
+		Prime31.Utils.logObject( result );
 		GS.ProgressIndicator(false);
 		if (Application.loadedLevelName=="MainMenu")
 		{
@@ -414,7 +414,7 @@ public class MenuAction : MonoBehaviour {
 	/// Twitter follows the same pattern: a Wait layer and a progress indicator until a request or
 	/// login callback resets them.
 	/// </summary>
-	private void ShereInTwitter()
+	private void ShareInTwitter()
 	{
 		iTween.MoveTo(ShareFeedBack,iTween.Hash("y",20,"time",1.5f));
 		GS.ProgressIndicator(true);
@@ -438,7 +438,7 @@ public class MenuAction : MonoBehaviour {
 	/// A successful login continues straight into the post, so the user does not have to press
 	/// share again.
 	/// </summary>
-	void twitterLoginSucceesEvent(string error)
+	void twitterLoginSucceededEvent(string username)
     {
 		TwitterAndroid.postStatusUpdate("Time to pep up the music and hit some instruments, Play “My Tunes a musical game” to tune in your musician.http://share.example/mytunes");
     }
@@ -471,7 +471,7 @@ public class MenuAction : MonoBehaviour {
 	/// <summary>
 	/// Success is reported even when result is null.
 	/// </summary>
-	void twittRrrequestDidFinishEvent(object result)
+	void twitterRequestDidFinishEvent(object result)
     {
 		if(result != null )
 		{

@@ -11,7 +11,7 @@ public class UIManager : MonoBehaviour {
 	/// If no instance is set, it reuses one found in the scene or creates a new GameObject carrying
 	/// a UIManager.
 	/// </summary>
-	public UIManager Instnace{
+	public UIManager Instance{
 		get
 		{
 			if(inst == null)
@@ -35,7 +35,7 @@ public class UIManager : MonoBehaviour {
 	/// </summary>
 	void Awake () 
 	{
-		Instnace = this;
+		Instance = this;
 
 		//chartboost
 		ChartboostAndroid.init ("YOUR_CHARTBOOST_APP_ID", "YOUR_CHARTBOOST_APP_SIGNATURE",true);  // your app id and app signature for Android
@@ -140,7 +140,7 @@ public class UIManager : MonoBehaviour {
 		
 	}
 	
-	void OnApplicataionPause(bool isPaused)
+	void OnApplicationPause(bool isPaused)
 	{
 		if(isPaused)
 		{}

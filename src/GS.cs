@@ -263,13 +263,13 @@ public class GS : MonoBehaviour {
 	
 	public void ResetScore()
 	{
-		PlayerProgress.ResetLeaderbords();
+		PlayerProgress.ResetLeaderboards();
 		SavePlayerPreferences();
 	}
 	
 	public void ResetSettings()
 	{
-		PlayerProgress.ResetSttings();
+		PlayerProgress.ResetSettings();
 		SavePlayerPreferences();
 	}
 	

@@ -37,8 +37,8 @@ public class PlayerPreferance
 	{
             // Settings and leaderboard resets are run first so a full reset covers everything the
             // partial resets do.
-            ResetSttings();
-            ResetLeaderbords();
+            ResetSettings();
+            ResetLeaderboards();
 	    AppVersion = GS.APPLICATION_VERSION;
 	    IsAleradyRated = false;
 	    IsAleradyRevied = false;
@@ -55,7 +55,7 @@ public class PlayerPreferance
             RemovedTracks = new List<int>();
 	}
 	
-	public void ResetSttings()
+	public void ResetSettings()
 	{
 		IsSFX = true;
 		SFXVolume = 1.0f;
@@ -64,7 +64,7 @@ public class PlayerPreferance
 	    IsSwipeHelp = true;
 	}
 	
-	public void ResetLeaderbords()
+	public void ResetLeaderboards()
 	{
 		HighScore = 0;
 	}

@@ -166,9 +166,7 @@ public class GS : MonoBehaviour {
 		
 		try
 		{
-			string xmlStr = string.Empty;
-			
-			xmlStr = GameEngine.Serialize(typeof(PlayerPreferance), PlayerProgress, SerializationType.XML);
+			string xmlStr = GameEngine.Serialize(typeof(PlayerPreferance), PlayerProgress, SerializationType.XML);
 			
 			// IsEncrypt must match the setting used when the file was written, or the load step
 			// cannot read it back.
@@ -256,7 +254,7 @@ public class GS : MonoBehaviour {
 	{
 		GameEngine.CurrentLayer = "Wait";
 		
-		yield return StartCoroutine(IxlaVel.Gaming.Engine.GameEngine.Wait(t));
+		yield return StartCoroutine(GameEngine.Wait(t));
 		
 		GameEngine.CurrentLayer = newLayer;
 	}
@@ -326,16 +324,16 @@ public class ImageData
 {
 	public string	FileName = string.Empty;
 	public string	Answer = string.Empty;
-	public float	XTailing = 1.0f;
-	public float	YTailing = 1.0f;
+	public float	XTiling = 1.0f;
+	public float	YTiling = 1.0f;
 	public float	Xoffset;
 	public float	Yoffset;
 
-	public ImageData(string fileName, float xTilling, float yTilling, float xOffset, float yOffset, string answer)
+	public ImageData(string fileName, float xTiling, float yTiling, float xOffset, float yOffset, string answer)
 	{
 		FileName = fileName;
-		XTailing = xTilling;
-		YTailing = yTilling;
+		XTiling = xTiling;
+		YTiling = yTiling;
 		Xoffset= xOffset;
 		Yoffset = yOffset;
 		Answer = answer;
